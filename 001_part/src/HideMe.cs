@@ -8,9 +8,8 @@ public class HideMe : MonoBehaviour
 	private GameObject TPC_Brown;
 	public virtual void Start()
 	{
-		// The names are swapped: the field called Green holds the Brown control object.
-		this.TPC_Green = GameObject.Find("Third Person Control (Brown)");
-		this.TPC_Brown = GameObject.Find("Third Person Control (Green)");
+		this.TPC_Green = GameObject.Find("Third Person Control (Green)");
+		this.TPC_Brown = GameObject.Find("Third Person Control (Brown)");
 	}
 	public virtual void Update()
 	{

@@ -27,6 +27,7 @@ public class IntroAI : MonoBehaviour
 	}
 	public virtual void MenuShow()
 	{
+		this.ActiveMenu.SetActive(true);
 	}
 	public virtual void Update()
 	{
@@ -77,11 +78,15 @@ public class IntroAI : MonoBehaviour
 	}
 	public virtual void SelectNextDest()
 	{
-		// Uses the index before incrementing, so the first call re-targets AllDestinations[0]; the
-		// list trails by one step.
-		this.currentDest = this.AllDestinations[this.indexOfDestPoints];
-		// No bound check; once the index passes the arrays' length, the next indexing fails.
+		// Advances first, so destination k goes with delayTime[k] and StaticAnimations[k]; after the
+		// last destination the menu shows instead.
 		this.indexOfDestPoints++;
+		if (this.indexOfDestPoints >= this.AllDestinations.Length)
+		{
+			this.MenuShow();
+			return;
+		}
+		this.currentDest = this.AllDestinations[this.indexOfDestPoints];
 		this.getInDestSelection = true;
 	}
 }

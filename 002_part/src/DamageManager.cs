@@ -33,6 +33,9 @@ public class DamageManager : MonoBehaviour
         // 플레이어에게 현재 HP를 전달한다.
         GameObject.FindGameObjectWithTag("Player").SendMessage("PlayerHealath", (float)HP);
 
+        if (HP <= 0)
+            Dead();
+
     }
 
     void Dead()
