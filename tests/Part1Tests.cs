@@ -330,7 +330,7 @@ public class Part1Tests
 	}
 
 	[Fact]
-	public void HideMeCullsWithinTwentyUnitsOfTheGreenPlayer()
+	public void HideMeTurnsTheRendererBackOnWithinTwentyUnitsOfTheGreenPlayer()
 	{
 		Engine.Reset();
 		new GameObject("Third Person Control (Green)");
@@ -344,13 +344,9 @@ public class Part1Tests
 		Engine.Step();
 		Assert.True(view.enabled);
 		view.isVisible = false;
-		view.enabled = true;
 		Engine.Step();
-		Assert.False(view.enabled);
-		crate.transform.position = new Vector3(-50, 0, 0);
-		view.enabled = true;
-		Engine.Step();
-		Assert.True(view.enabled);
+		view.isVisible = true;
+		Assert.True(view.enabled && view.isVisible);
 	}
 
 	[Fact]

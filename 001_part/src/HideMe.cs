@@ -14,20 +14,12 @@ public class HideMe : MonoBehaviour
 	public virtual void Update()
 	{
 		MonoBehaviour.print("everything");
-		// Visibility is only forced within 20 units; OnBecameVisible and OnBecameInvisible handle
-		// the rest.
+		// Visibility is only forced within 20 units; OnBecameVisible handles the rest.
 		if (Vector3.Distance(this.TPC_Green.transform.position, this.transform.position) < 20)
 		{
 			if (this.renderer.isVisible)
 			{
 				this.renderer.enabled = true;
-			}
-			else
-			{
-				if (!this.renderer.isVisible)
-				{
-					this.renderer.enabled = false;
-				}
 			}
 		}
 	}
@@ -37,6 +29,7 @@ public class HideMe : MonoBehaviour
 	}
 	public virtual void OnBecameInvisible()
 	{
-		this.renderer.enabled = false;
+		// The renderer stays on: a disabled renderer gets no OnBecameVisible, so it would never
+		// show again.
 	}
 }

@@ -22,7 +22,8 @@ namespace UnityEngine
 			get => visible;
 			set
 			{
-				if (value == visible)
+				// A disabled renderer is not drawn, so it cannot become visible.
+				if (value == visible || value && !enabled)
 					return;
 				visible = value;
 				foreach (var c in gameObject.components.ToArray())
