@@ -14,7 +14,7 @@ public class EnemyAI : MonoBehaviour
 	public int giveUpDistance = 40;
 	public virtual void Update()
 	{
-		if (Vector3.Distance(this.target.position, this.transform.position) > (float)this.giveUpDistance)
+		if (Vector3.Distance(this.target.position, this.transform.position) > this.giveUpDistance)
 		{
 			PatrolAndAIswitch.startPatrolAgain = true;
 		}

@@ -26,21 +26,21 @@ public class EnemyPatrolAI : MonoBehaviour
 		EnemyPatrolAI.playerDead = false;
 		EnemyPatrolAI.myHealth = 3;
 		// Invoked rather than called directly so the first pick runs after Start finishes.
-		base.Invoke("SelectFirstDest", (float)0);
+		base.Invoke("SelectFirstDest", 0);
 		this.navAgent.speed = this.patrolspeed;
 	}
 	public virtual void Update()
 	{
 		// The 5-unit radius is shared with the else branch; a distance of exactly 5 matches
 		// neither branch.
-		if (Vector3.Distance(this.transform.position, this.currentDest.position) < (float)5 && this.getInDestSelection)
+		if (Vector3.Distance(this.transform.position, this.currentDest.position) < 5 && this.getInDestSelection)
 		{
 			// Cleared so arrival is handled once per destination until SelectFirstDest sets it
 			// again.
 			this.getInDestSelection = false;
 			// Random.Range with ints excludes the max, so the delay runs from least to most minus
 			// one second.
-			base.Invoke("SelectFirstDest", (float)UnityEngine.Random.Range(this.patrolPointLeastDelay, this.patrolPointMostDelay));
+			base.Invoke("SelectFirstDest", UnityEngine.Random.Range(this.patrolPointLeastDelay, this.patrolPointMostDelay));
 			// Int Range excludes 2, so only the first two StaticAnimations entries are ever used.
 			int RandomStatic = UnityEngine.Random.Range(0, 2);
 			this.navAgent.Stop(true);
@@ -49,7 +49,7 @@ public class EnemyPatrolAI : MonoBehaviour
 			this.animation[this.StaticAnimations[RandomStatic].name].wrapMode = WrapMode.Loop;
 			this.animation.Play(this.StaticAnimations[RandomStatic].name, PlayMode.StopAll);
 		}
-		else if (Vector3.Distance(this.transform.position, this.currentDest.position) > (float)5)
+		else if (Vector3.Distance(this.transform.position, this.currentDest.position) > 5)
 		{
 			this.navAgent.Resume();
 			this.navAgent.speed = this.patrolspeed;

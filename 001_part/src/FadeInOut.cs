@@ -16,15 +16,15 @@ public class FadeInOut : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		GUI.depth = this.drawDepth;
-		this.alpha += (float)this.fadeDir * this.fadeSpeed * Time.deltaTime;
+		this.alpha += this.fadeDir * this.fadeSpeed * Time.deltaTime;
 		this.alpha = Mathf.Clamp01(this.alpha);
 		// Caps the cover at 0.8 opacity, so fading out never fully blacks the screen.
 		if (this.alpha > 0.8f)
 			this.alpha = 0.8f;
-		Color p0 = GUI.color;
-		p0.a = this.alpha;
-		GUI.color = p0;
-		GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.fadeOutTexture);
+		Color color = GUI.color;
+		color.a = this.alpha;
+		GUI.color = color;
+		GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.fadeOutTexture);
 	}
 	public virtual void fadeIn()
 	{

@@ -52,16 +52,16 @@ public class GameControllerNew : MonoBehaviour
 		this.isGameOverAds = true;
 		GameControllerNew.heroDied = false;
 		GameControllerNew.missionCompleted = false;
-		Time.timeScale = (float)1;
+		Time.timeScale = 1;
 		GameControllerNew.isGameOver = false;
 		GameControllerNew.isPause = false;
 		GameControllerNew.score = 0;
 		GameControllerNew.blinkSwitchPlayer = false;
 		// Every HUD size is based on screen height so it keeps its proportions across aspect
 		// ratios.
-		this.btnHealthWidth = (int)(Screen.height * (float)0.35);
+		this.btnHealthWidth = (int)(Screen.height * 0.35f);
 		this.btnHealthHeight = (int)(Screen.height * 0.04f);
-		this.btnHealthX = (int)(Screen.height * (float)0.2f);
+		this.btnHealthX = (int)(Screen.height * 0.2f);
 		this.btnHealthY = (int)(Screen.height * 0.04f);
 		this.mySkin.customStyles[1].fontSize = Screen.width / 30;
 	}
@@ -69,7 +69,7 @@ public class GameControllerNew : MonoBehaviour
 	{
 		this.missionCompletedMenu.SetActive(true);
 		// Stops time about 30 frames later so the menu can appear before the game freezes.
-		base.Invoke("StopTime", Time.deltaTime * (float)30);
+		base.Invoke("StopTime", Time.deltaTime * 30);
 	}
 	public virtual void Update()
 	{
@@ -77,7 +77,7 @@ public class GameControllerNew : MonoBehaviour
 		{
 			// Runs every frame while the flag is set, queuing another call each frame; all of them
 			// fire after 15 s of scaled time.
-			base.Invoke("ShowMissionCompleteDialogue", (float)15);
+			base.Invoke("ShowMissionCompleteDialogue", 15);
 		}
 		if (GameControllerNew.heroDied)
 		{
@@ -89,7 +89,7 @@ public class GameControllerNew : MonoBehaviour
 			this.fireButtonGrGO.SetActive(!GameControllerNew.heroDied);
 			// Eases time toward 0.3x for a slow-motion death; at 4 * deltaTime per frame it
 			// converges over about a second.
-			Time.timeScale = Mathf.Lerp(Time.timeScale, 0.3f, Time.deltaTime * (float)4);
+			Time.timeScale = Mathf.Lerp(Time.timeScale, 0.3f, Time.deltaTime * 4);
 		}
 		if (GameControllerNew.isGameOver)
 		{
@@ -102,8 +102,8 @@ public class GameControllerNew : MonoBehaviour
 			}
 			// Re-queued every frame, while the next line sets timeScale to 1; the two fight each
 			// frame.
-			base.Invoke("StopTime", Time.deltaTime * (float)30);
-			Time.timeScale = (float)1;
+			base.Invoke("StopTime", Time.deltaTime * 30);
+			Time.timeScale = 1;
 			this.gameOverMenu.SetActive(true);
 		}
 		// Escape pauses only while the hero is alive and the mission is not complete.
@@ -161,8 +161,8 @@ public class GameControllerNew : MonoBehaviour
 	{
 		if (!GameControllerNew.isPause && !GameControllerNew.heroDied && !GameControllerNew.missionCompleted)
 		{
-			GUI.DrawTexture(new Rect(Screen.width * (float)0.45, Screen.height * (float)0.01, Screen.height * (float)0.15 * (float)2.86, Screen.height * (float)0.15), this.scoreTex);
-			GUI.Label(new Rect(Screen.width * (float)0.62, Screen.height * (float)0.06, Screen.width * (float)0.3, Screen.height * (float)0.3), string.Empty + GameControllerNew.score, this.mySkin.customStyles[1]);
+			GUI.DrawTexture(new Rect(Screen.width * 0.45f, Screen.height * 0.01f, Screen.height * 0.15f * 2.86f, Screen.height * 0.15f), this.scoreTex);
+			GUI.Label(new Rect(Screen.width * 0.62f, Screen.height * 0.06f, Screen.width * 0.3f, Screen.height * 0.3f), string.Empty + GameControllerNew.score, this.mySkin.customStyles[1]);
 			float scal;
 			// 999 seems to act as a sentinel where the bar keeps its last cached value instead of
 			// reading health.
@@ -170,20 +170,20 @@ public class GameControllerNew : MonoBehaviour
 			{
 				// The bar width is health/1000 of the frame width divided by 1.23, so 850 health
 				// gives about 0.69 of btnHealthWidth.
-				scal = (this.currentHealthGreen / 1000) * (float)this.btnHealthWidth / 1.23f;
+				scal = (this.currentHealthGreen / 1000) * this.btnHealthWidth / 1.23f;
 			}
 			else
 			{
-				this.currentHealthGreen = (float)PlayerHealthGreen.myHealth;
-				scal = (this.currentHealthGreen / 1000) * (float)this.btnHealthWidth / 1.23f;
+				this.currentHealthGreen = PlayerHealthGreen.myHealth;
+				scal = (this.currentHealthGreen / 1000) * this.btnHealthWidth / 1.23f;
 			}
-			GUI.DrawTexture(new Rect(Screen.width * (float)0.025, Screen.height * (float)0.035, Screen.height * (float)0.115 * (float)3.73, Screen.height * (float)0.115), this.clockBGGreen);
+			GUI.DrawTexture(new Rect(Screen.width * 0.025f, Screen.height * 0.035f, Screen.height * 0.115f * 3.73f, Screen.height * 0.115f), this.clockBGGreen);
 			// The height works out to -0.4 * btnHealthHeight, so the bar is drawn upward from its
 			// y position.
-			GUI.DrawTexture(new Rect(Screen.height * 0.167f, (float)this.btnHealthY + this.btnHealthY * 2.2f, scal, (float)this.btnHealthHeight - this.btnHealthHeight * 1.4f), this.clockFGGreen);
+			GUI.DrawTexture(new Rect(Screen.height * 0.167f, this.btnHealthY + this.btnHealthY * 2.2f, scal, this.btnHealthHeight - this.btnHealthHeight * 1.4f), this.clockFGGreen);
 		}
 		// The toggle needs the green player object to exist in the scene.
-		if (!GameControllerNew.isPause && !GameControllerNew.heroDied && !GameControllerNew.missionCompleted && GUI.Button(new Rect(Screen.width * (float)0.85, Screen.height * (float)0.5, Screen.height * 0.17f, Screen.height * 0.17f), this.zoomBtnTex, this.mySkin.customStyles[0]) && GameObject.Find("Third Person Control (Green)"))
+		if (!GameControllerNew.isPause && !GameControllerNew.heroDied && !GameControllerNew.missionCompleted && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.5f, Screen.height * 0.17f, Screen.height * 0.17f), this.zoomBtnTex, this.mySkin.customStyles[0]) && GameObject.Find("Third Person Control (Green)"))
 		{
 			FireButton.isZoomGreen = !FireButton.isZoomGreen;
 		}
@@ -194,7 +194,7 @@ public class GameControllerNew : MonoBehaviour
 				if (!FireButton.isZoomGreen)
 				{
 					this.zoomTexGO.SetActive(false);
-					GUI.DrawTexture(new Rect(Screen.width * (float)0.475, Screen.height * (float)0.455, Screen.height * (float)0.1, Screen.height * (float)0.1), this.crossHair);
+					GUI.DrawTexture(new Rect(Screen.width * 0.475f, Screen.height * 0.455f, Screen.height * 0.1f, Screen.height * 0.1f), this.crossHair);
 				}
 				else
 				{
@@ -202,7 +202,7 @@ public class GameControllerNew : MonoBehaviour
 					this.zoomTexGO.SetActive(true);
 					// While zoomed, this draws a second button on the same rect, so one click can
 					// toggle twice in a frame.
-					if (!GameControllerNew.isPause && !GameControllerNew.heroDied && !GameControllerNew.missionCompleted && GUI.Button(new Rect(Screen.width * (float)0.85, Screen.height * (float)0.5, Screen.height * 0.17f, Screen.height * 0.17f), this.zoomBtnTex, this.mySkin.customStyles[0]))
+					if (!GameControllerNew.isPause && !GameControllerNew.heroDied && !GameControllerNew.missionCompleted && GUI.Button(new Rect(Screen.width * 0.85f, Screen.height * 0.5f, Screen.height * 0.17f, Screen.height * 0.17f), this.zoomBtnTex, this.mySkin.customStyles[0]))
 					{
 						FireButton.isZoomGreen = !FireButton.isZoomGreen;
 					}
@@ -240,7 +240,7 @@ public class GameControllerNew : MonoBehaviour
 	}
 	public virtual void StopTime()
 	{
-		Time.timeScale = (float)0;
+		Time.timeScale = 0;
 	}
 	public virtual void TogglePause()
 	{
@@ -252,7 +252,7 @@ public class GameControllerNew : MonoBehaviour
 			this.isGamePauseAdsShow = false;
 			// Time is stopped after a short delay so the pause UI can update before everything
 			// freezes.
-			base.Invoke("StopTime", Time.deltaTime * (float)10);
+			base.Invoke("StopTime", Time.deltaTime * 10);
 			this.pauseMenu.SetActive(GameControllerNew.isPause);
 			this.Joystick.SetActive(!GameControllerNew.isPause);
 			this.JoystickBG.SetActive(!GameControllerNew.isPause);
@@ -262,7 +262,7 @@ public class GameControllerNew : MonoBehaviour
 		else
 		{
 			// Resumes time first so the UI changes below run at normal speed.
-			Time.timeScale = (float)1;
+			Time.timeScale = 1;
 			this.PausedPanel.SetActive(false);
 			this.PausedBtn.SetActive(true);
 			this.isGamePauseAdsShow = true;
@@ -277,7 +277,7 @@ public class GameControllerNew : MonoBehaviour
 	public virtual void Restart()
 	{
 		GameControllerNew.isGameOver = false;
-		Time.timeScale = (float)1;
+		Time.timeScale = 1;
 		// The coroutine only starts the activity indicator; the LoadLevel call ends it with the
 		// scene.
 		base.StartCoroutine(this.Load());
@@ -285,7 +285,7 @@ public class GameControllerNew : MonoBehaviour
 	}
 	public virtual void MenuClicked()
 	{
-		Time.timeScale = (float)1;
+		Time.timeScale = 1;
 		base.StartCoroutine(this.Load());
 		Application.LoadLevel(0);
 	}
@@ -293,6 +293,6 @@ public class GameControllerNew : MonoBehaviour
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 	}
 }

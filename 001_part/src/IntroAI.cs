@@ -16,7 +16,7 @@ public class IntroAI : MonoBehaviour
 	public GameObject ActiveMenu;
 	public virtual void Start()
 	{
-		Time.timeScale = (float)1;
+		Time.timeScale = 1;
 		this.getInDestSelection = true;
 		this.indexOfDestPoints = 0;
 		this.currentDest = this.AllDestinations[this.indexOfDestPoints];
@@ -41,7 +41,7 @@ public class IntroAI : MonoBehaviour
 		{
 			if (this.indexOfDestPoints == 5)
 			{
-				Time.timeScale = Mathf.Lerp(Time.timeScale, (float)1, Time.deltaTime * 1f);
+				Time.timeScale = Mathf.Lerp(Time.timeScale, 1, Time.deltaTime * 1f);
 			}
 		}
 		// Arrival means within 1 unit; getInDestSelection stops this from re-firing until the next

@@ -39,7 +39,7 @@ public class MainMenu : MonoBehaviour
 	public GameObject optionsPanel;
 	public virtual void Start()
 	{
-		Time.timeScale = (float)1;
+		Time.timeScale = 1;
 		// Forces music and sound on at every menu start, overwriting any saved choice.
 		PlayerPrefs.SetString("MusicOn", "True");
 		PlayerPrefs.SetString("SoundOn", "True");
@@ -149,7 +149,7 @@ public class MainMenu : MonoBehaviour
 	{
 		if (this.isHelp)
 		{
-			GUI.DrawTexture(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), this.helpScreen);
+			GUI.DrawTexture(new Rect(0f, 0f, Screen.width, Screen.height), this.helpScreen);
 			// Any key but Escape closes help, so Escape cannot close help and reach the quit
 			// handling in the same press.
 			if (Input.anyKeyDown && !Input.GetKey(KeyCode.Escape))
@@ -176,6 +176,6 @@ public class MainMenu : MonoBehaviour
 	{
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);
 		Handheld.StartActivityIndicator();
-		yield return new WaitForSeconds((float)0);
+		yield return new WaitForSeconds(0);
 	}
 }

@@ -29,7 +29,7 @@ public class PatrolAndAIswitch : MonoBehaviour
 		if (this.isPatrollingEnemy)
 		{
 			// Nearness alone triggers the switch, with no line of sight needed.
-			if (Vector3.Distance(this.tagetRootObject.transform.position, this.transform.position) < (float)this.ActivationDistance)
+			if (Vector3.Distance(this.tagetRootObject.transform.position, this.transform.position) < this.ActivationDistance)
 			{
 				PatrolAndAIswitch.startPatrolAgain = false;
 				this.ActivateMyAI();
@@ -40,7 +40,7 @@ public class PatrolAndAIswitch : MonoBehaviour
 				RaycastHit h;
 				// Casts from 0.3 units up along the facing direction, with unlimited range; only
 				// the first collider hit counts.
-				if (Physics.Raycast(this.transform.position + new Vector3((float)0, 0.3f, (float)0), this.targetDir, out h))
+				if (Physics.Raycast(this.transform.position + new Vector3(0, 0.3f, 0), this.targetDir, out h))
 				{
 					Vector3 rfwd = h.point - this.transform.position;
 					Vector3 r = Vector3.Reflect(rfwd, h.normal);
@@ -67,7 +67,7 @@ public class PatrolAndAIswitch : MonoBehaviour
 			{
 				this.targetDir = this.transform.forward;
 				RaycastHit h;
-				if (Physics.Raycast(this.transform.position + new Vector3((float)0, 0.3f, (float)0), this.targetDir, out h))
+				if (Physics.Raycast(this.transform.position + new Vector3(0, 0.3f, 0), this.targetDir, out h))
 				{
 					Vector3 rfwd = h.point - this.transform.position;
 					Vector3 r = Vector3.Reflect(rfwd, h.normal);

@@ -18,7 +18,7 @@ public class PlayerHealthGreen : MonoBehaviour
 		{
 			GameControllerNew.heroDied = true;
 			// The game is over once the slow-motion death has played.
-			base.Invoke("GameOver", (float)2);
+			base.Invoke("GameOver", 2);
 		}
 	}
 	public virtual void GameOver()
