@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class Part2Tests
+public class MenuAndDamageTests
 {
 	GameObject[] menus;
 	BtnController buttons;

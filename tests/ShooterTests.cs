@@ -6,7 +6,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class Part1Tests
+public class ShooterTests
 {
 	// The HUD controller and what it refers to, as a gameplay scene holds them.
 	static GameControllerNew Hud()
