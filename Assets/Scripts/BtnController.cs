@@ -183,7 +183,8 @@ public class BtnController : MonoBehaviour {
 		
 		else if(ButtonName == "btnPause"){
 
-			GameObject heyzap = GameObject.Find ("HeyzapAds") ?? new GameObject ("HeyzapAds");
+			if(!GameObject.Find ("HeyzapAds"))
+				new GameObject ("HeyzapAds");
 
 			Click();
 			// Pausing is ignored while another menu is up, so timeScale is not set to 0 over it.
